@@ -1,0 +1,1 @@
+<%@ Page Inherits="WebGetDWG.GetDWG" %>
