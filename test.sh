@@ -11,5 +11,6 @@ t() {
 t "file by name, byte for byte" "?name=t.dwg" "200 application/octet-stream" t.dwg
 t "no name gives Test.dwg" "" "200 application/octet-stream" Test.dwg
 t "name outside the site gives 404" "?name=../nginx.conf" "404*"
+t "file that is not a drawing gives 404" "?name=nginx.conf" "404*"
 echo "$p passed, $f failed"
 [ $f = 0 ]

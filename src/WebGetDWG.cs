@@ -14,7 +14,8 @@ namespace WebGetDWG
 
             string baseDir = AppDomain.CurrentDomain.BaseDirectory;
             string strName = Path.GetFullPath(baseDir + param_name);
-            if (!strName.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase))
+            if (!strName.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase)
+                || !strName.EndsWith(".dwg", StringComparison.OrdinalIgnoreCase))
             {
                 Response.StatusCode = 404;
                 Response.End();
